@@ -11,23 +11,23 @@ public class spawner : MonoBehaviour {
         // _levelName is set in the same Start call, long before the 5 s call fires.
         Invoke("Spawner", 5);
         _levelName = PauseGUI.worldName;
-        // Indices 10 to 13 are once-only start objects. Plane_Crash gets none, and unlisted worlds
-        // get nothing at all.
+        // Indices 10 to 13 are once-only start objects. PlaneCrash gets none, and unlisted worlds
+        // get nothing at all. The names are the ones loadEngin gives its worlds.
         switch (_levelName)
         {
             case "Skull":
                 Instantiate(spawns[11]);
                 break;
-            case "Viking_Ship":
+            case "Ship":
                 Instantiate(spawns[10]);
                 break;
-            case "Prison_Island":
+            case "Arena":
                 Instantiate(spawns[12]);
                 break;
-            case "Village":
+            case "Town":
                 Instantiate(spawns[13]);
                 break;
-            case "Plane_Crash":
+            case "PlaneCrash":
                 break;
             
         }
@@ -45,19 +45,19 @@ public class spawner : MonoBehaviour {
                 Instantiate(spawns[0]);
                 Instantiate(spawns[1]);
                 break;
-            case "Viking_Ship":
+            case "Ship":
                 Instantiate(spawns[2]);
                 Instantiate(spawns[3]);
                 break;
-            case "Prison_Island":
+            case "Arena":
                 Instantiate(spawns[4]);
                 Instantiate(spawns[5]);
                 break;
-            case "Village":
+            case "Town":
                 Instantiate(spawns[6]);
                 Instantiate(spawns[7]);
                 break;
-            case "Plane_Crash":
+            case "PlaneCrash":
                 Instantiate(spawns[8]);
                 Instantiate(spawns[9]);
                 break;
