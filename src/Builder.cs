@@ -587,7 +587,7 @@ public class Builder : MonoBehaviour {
 
 		Debug.Log ("Patladi...");
 		Map map = Map.instance;
-		for (int i = 0; i < pattern.Length-1; i++) {
+		for (int i = 0; i < pattern.Length; i++) {
 			MapBuilder.SetBlockAndRebuild (map, pos + pattern [i], new DataBlock ());
 			yield return new WaitForEndOfFrame ();
 		}

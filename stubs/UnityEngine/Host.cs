@@ -187,7 +187,8 @@ namespace UnityEngine
         static void DestroyNow(Object o)
         {
             GameObject go = o as GameObject;
-            if (go == null)
+            if (o.destroyed) return;
+            if ((object)go == null)
             {
                 o.destroyed = true;
                 ((Component)o).gameObject.components.Remove((Component)o);
