@@ -165,9 +165,8 @@ public class CraftSystemNew : MonoBehaviour {
                     button.GetComponent<CanvasGroup>().blocksRaycasts = true;
                 }
 
-                // Hidden only when both ingredients are absent. If one is held, the last state is
-                // kept.
-                if (myItems.Find(x => x.itemID == craftData[i].craftNeedItem[0]) == null &&
+                // Hidden when either ingredient is absent.
+                if (myItems.Find(x => x.itemID == craftData[i].craftNeedItem[0]) == null ||
                     myItems.Find(x => x.itemID == craftData[i].craftNeedItem[1]) == null)
                 {
                     craftData[i].isCraftable = false;
@@ -181,8 +180,8 @@ public class CraftSystemNew : MonoBehaviour {
             //Birey arasindan gereken
             if (craftData[i].craftStyle == CraftData.CraftStyle.Optional)
             {
-                // Options are checked in order and each may overwrite the previous result. With
-                // options [A, B] and only A held, B's check hides the button again.
+                // Options are checked in order. Any held option shows the button; it is hidden only
+                // when no option is in the list.
                 for (int op = 0; op < craftData[i].craftNeedOptionalItem.Count; op++)
                 {
                     try
@@ -199,7 +198,7 @@ public class CraftSystemNew : MonoBehaviour {
                             
                         }
 
-                        if (myItems.Find(x => x.itemID == craftData[i].craftNeedOptionalItem[op]) == null)
+                        if (craftData[i].craftNeedOptionalItem.TrueForAll(o => myItems.Find(x => x.itemID == o) == null))
                         {
                             craftData[i].isCraftable = false;
                             var button = craftButtonList.Find(c => c.name == craftData[i].craftName);
