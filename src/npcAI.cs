@@ -331,24 +331,24 @@ public class npcAI : MonoBehaviour {
 		switch (id)
 		{
 		case 1:
-			// Random.Range with ints excludes the top, so the last sprite of each array is never
-			// picked and each array needs at least one entry.
-			_emoji.sprite=hi[Random.Range(0,hi.Length-1)];
+			// Random.Range with ints excludes the top, so any sprite of each array can be picked;
+			// each array needs at least one entry.
+			_emoji.sprite=hi[Random.Range(0,hi.Length)];
 			break;
 		case 2:
-			_emoji.sprite=smile[Random.Range(0,smile.Length-1)];
+			_emoji.sprite=smile[Random.Range(0,smile.Length)];
 			break;
 		case 3:
-			_emoji.sprite=suprise[Random.Range(0,suprise.Length-1)];
+			_emoji.sprite=suprise[Random.Range(0,suprise.Length)];
 			break;
 		case 4:
-			_emoji.sprite=sad[Random.Range(0,sad.Length-1)];
+			_emoji.sprite=sad[Random.Range(0,sad.Length)];
 			break;
 		case 5:
-			_emoji.sprite=angry[Random.Range(0,angry.Length-1)];
+			_emoji.sprite=angry[Random.Range(0,angry.Length)];
 			break;
 		default:
-			_emoji.sprite=angry[Random.Range(0,angry.Length-1)];
+			_emoji.sprite=angry[Random.Range(0,angry.Length)];
 			break;
 		}
 	}
