@@ -118,6 +118,8 @@ public class Binek : MonoBehaviour {
 
 	public void bin(GameObject obj){
 		this.karakter = obj;
+		karakter.GetComponent<Builder>().binek = true;
+		karakter.GetComponent<Builder>().binekObj = gameObject;
 		karakter.transform.position = karaktersp.position;
 		karakter.transform.rotation = karaktersp.rotation;
 		binilmis = true;

@@ -149,4 +149,19 @@ public abstract class GameTest
         bar.AddComponent<Animator>();
         return bar;
     }
+
+    /// <summary>A resting animal tagged "inek": its AI and motor are switched off, messages still reach it.</summary>
+    protected static GameObject Cow(Vector3 pos)
+    {
+        GameObject cow = Obj("Cow", "inek", active: false);
+        cow.transform.position = pos;
+        cow.AddComponent<CharacterController>();
+        cow.AddComponent<CharacterMotor>().enabled = false;
+        var ai = cow.AddComponent<animalsAI>();
+        ai.enabled = false;
+        ai._et = Prefab("Meat").transform;
+        ai._renders = new Renderer[0];
+        cow.SetActive(true);
+        return cow;
+    }
 }
