@@ -30,15 +30,15 @@ public class levelReporter : MonoBehaviour
     void Update()
     {
         scene = SceneManager.GetActiveScene();
-        // Update alternates between the two states: on returning to the menu it logs the menu
-        // again and rearms the world report.
+        // On returning to the menu it logs the menu again and rearms the world report, which is
+        // sent once, outside the menu.
         if (scene.name == "Main Menu" && give == false)
         {
             give = true;
             googleAnalytics.LogScreen(new AppViewHitBuilder()
             .SetScreenName("Main Menu"));
         }
-        else if (give == true)
+        else if (give == true && scene.name != "Main Menu")
         {
             googleAnalytics.LogScreen(new AppViewHitBuilder()
                 .SetScreenName(PauseGUI.worldName));

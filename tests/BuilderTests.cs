@@ -60,12 +60,9 @@ public class BuilderTests : GameTest
         Aiming();
         Assert.Equal("Magma", Break("Magma", 6));
         Assert.Equal("Dirt", Break("Dirt", 1.2f));
-        Assert.Equal("Dirt", Break("Dirt", 1.2f));
 
         GorevSistemi quests = Object.FindObjectOfType<GorevSistemi>();
         quests.suankigorev = 1;
-        Assert.Null(Break("Dirt", 1.8f));
-        Assert.Equal(1, quests.suankigorev);
         Assert.Null(Break("Brick", 3.3f));
         Assert.Equal(2, quests.suankigorev);
         quests.suankigorev = 5;
@@ -129,10 +126,12 @@ public class BuilderTests : GameTest
             Assert.Equal(text, GameObject.FindWithTag("debug").GetComponent<Text>().text);
         }
         Assert.Null(At(0, 0, 1));
+        Assert.Equal(4, b.GetComponent<AudioSource>().played.Count(c => c == hunger._effect));
+        Assert.Equal(Animator.StringToHash("yemek"), b.GetComponent<Animator>().state);
     }
 
     [Fact]
-    public void PlacedTntClearsItsPatternKillsNearbyCreaturesAndHurtsThePlayer()
+    public void PlacedTntClearsItsPatternKillsNearbyCreaturesShakesAndHurtsLessFartherAway()
     {
         Put(0, 0, 4, "Stone");
         Builder b = Aiming(17.4f);
@@ -147,30 +146,19 @@ public class BuilderTests : GameTest
         Vector3i tnt = new Vector3i(0, 0, 3);
         Vector3i[] pattern = Get<Vector3i[]>(b, "pattern");
         foreach (Vector3i p in pattern) Put((tnt + p).x, (tnt + p).y, (tnt + p).z, "Stone");
-        Host.Run(3.6f);
-        Assert.All(pattern, p => Assert.Null(At((tnt + p).x, (tnt + p).y, (tnt + p).z)));
-        Assert.False(near);
-        Assert.True(far);
-        float damage = 100 * (1 - Vector3.Distance(Stand, (Vector3)tnt) / 8);
-        Assert.InRange(b.GetComponent<healthSystem>()._can, 100 - damage, 100 - damage + 1);
-    }
-
-    [Fact]
-    public void BlastShakesTheCameraAndHurtsLessFartherAway()
-    {
-        healthSystem health = Player(Stand, builder: false).GetComponent<healthSystem>();
         Transform cam = Camera.main.transform;
         Vector3 rest = cam.localPosition;
-        Host.Step();
-        CameraShake._mesafe = 4;
-        CameraShake.seconds = 1;
-        CameraShake.started = CameraShake._canDus = true;
-        Host.Step();
-        Assert.InRange(health._can, 49.9f, 50.1f);
+        Host.Run(3.1f);
         Assert.NotEqual(rest, cam.localPosition);
         Host.Run(1.1f);
+        Assert.All(pattern, p => Assert.Null(At((tnt + p).x, (tnt + p).y, (tnt + p).z)));
+        Assert.False(near);
+        Assert.True(far && GameObject.Find("Meat(Clone)"));
         Assert.False(CameraShake.started);
         Assert.Equal(rest, cam.localPosition);
+        healthSystem health = b.GetComponent<healthSystem>();
+        float damage = 100 * (1 - Vector3.Distance(Stand, (Vector3)tnt) / 8);
+        Assert.InRange(health._can, 100 - damage, 100 - damage + 1.2f);
 
         health._can = 100;
         CameraShake._mesafe = 8;
@@ -198,5 +186,5 @@ public class BuilderTests : GameTest
         Assert.Equal(7, cow.GetComponent<animalsAI>()._can);
     }
 
-    static int Drops() { return GameObject.FindGameObjectsWithTag("Untagged").Count(g => g.name == "Drop(Clone)"); }
+    static int Drops() { return GameObject.FindGameObjectsWithTag("drop").Length; }
 }

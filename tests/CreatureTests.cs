@@ -17,26 +17,6 @@ public class CreatureTests : GameTest
         return Player(pos, builder: false);
     }
 
-    /// <summary>A creature standing at pos with its controller, motor, swimming check, animator and voice.</summary>
-    static T Creature<T>(Vector3 pos, Action<T> setup, bool motor = true) where T : MonoBehaviour
-    {
-        GameObject go = Obj(typeof(T).Name, "inek", active: false);
-        go.transform.position = pos;
-        go.AddComponent<CharacterController>();
-        if (motor) go.AddComponent<CharacterMotor>();
-        go.AddComponent<CharacterMotorSwimming>();
-        go.AddComponent<Animator>();
-        go.AddComponent<AudioSource>();
-        GameObject ray = Obj("RayPoint", parent: go);
-        ray.transform.localPosition = new Vector3(0, 0, 0.4f);
-        T ai = go.AddComponent<T>();
-        foreach (string f in new[] { "rayPoint", "_et", "ses" })
-            if (ai.GetType().GetField(f) != null) Set(ai, f, f == "rayPoint" ? ray.transform : f == "_et" ? (object)Prefab("Meat").transform : new AudioClip());
-        setup(ai);
-        go.SetActive(true);
-        return ai;
-    }
-
     static int State(Component c) { return c.GetComponent<Animator>().state; }
     static int Hash(string s) { return Animator.StringToHash(s); }
     static float Move(Component c) { return c.GetComponent<CharacterMotor>().inputMoveDirection.magnitude; }
@@ -95,9 +75,7 @@ public class CreatureTests : GameTest
     public void HitAnimalFlashesFleesAndDiesIntoMeat()
     {
         World(new Vector3(20.5f, 1, 0.5f));
-        GameObject events = Obj("EventManager", "eventManager");
-        var analytics = events.AddComponent<GoogleAnalyticsV4>();
-        events.AddComponent<levelReporter>().googleAnalytics = analytics;
+        GoogleAnalyticsV4 analytics = Events();
         GameObject body = Obj("Body");
         animalsAI cow = Creature<animalsAI>(new Vector3(0.5f, 1, 0.5f), a => { a.AI = animalsAI.AILevel.yabani; a._renders = new Renderer[] { body.AddComponent<MeshRenderer>() }; });
         Host.Step();
@@ -118,12 +96,6 @@ public class CreatureTests : GameTest
         Assert.Contains("event:Kill/Wild Animal ", analytics.hits);
         Assert.Equal(4, Object.FindObjectOfType<GorevSistemi>().suankigorev);
         Assert.Equal(p - Vector3.up, GameObject.Find("Meat(Clone)").transform.position);
-
-        animalsAI other = Creature<animalsAI>(new Vector3(9.5f, 1, 9.5f), a => { });
-        other.SendMessage("Death", SendMessageOptions.DontRequireReceiver);
-        Host.Step();
-        Assert.False(other);
-        Assert.Equal(2, GameObject.FindGameObjectsWithTag("Untagged").Count(g => g.name == "Meat(Clone)"));
     }
 
     [Fact]
@@ -209,9 +181,7 @@ public class CreatureTests : GameTest
     public void HitsRaiseTheMoodUntilTheNpcDies()
     {
         World(new Vector3(5.5f, 1, 0.5f));
-        GameObject events = Obj("EventManager", "eventManager");
-        var analytics = events.AddComponent<GoogleAnalyticsV4>();
-        events.AddComponent<levelReporter>().googleAnalytics = analytics;
+        GoogleAnalyticsV4 analytics = Events();
         npcAI enemy = Npc(true), villager = Npc(false, 9.5f);
         Host.Step();
         Object.FindObjectOfType<GorevSistemi>().suankigorev = 6;
@@ -290,9 +260,9 @@ public class CreatureTests : GameTest
     }
 
     [Fact]
-    public void AnimalManagerRestocksAroundThePlayerWhenNoneAreLeft()
+    public void SpawnersRestockAroundThePlayerOrThemselves()
     {
-        World(new Vector3(0, 1, 0));
+        GameObject player = World(new Vector3(0, 1, 0));
         GameObject cow = Prefab("Cow");
         cow.tag = "inek";
         GameObject go = Obj("Animals", active: false);
@@ -309,24 +279,20 @@ public class CreatureTests : GameTest
         Assert.Equal(0, Clones("Cow"));
         Host.Run(12, 1);
         Assert.Equal(5, Clones("Cow"));
-    }
+        Object.Destroy(go);
 
-    [Fact]
-    public void AnimalCreatorSpawnsWhenThePlayerComesNearThenHalvesItsBatch()
-    {
-        GameObject player = World(new Vector3(30, 1, 0));
-        GameObject cow = Prefab("Cow");
-        cow.tag = "inek";
-        GameObject go = Obj("Creator", active: false);
+        player.transform.position = new Vector3(130, 1, 0);
+        go = Obj("Creator", active: false);
+        go.transform.position = new Vector3(100, 0, 0);
         go.AddComponent<AnimalCreator>().hayvan = new[] { cow.transform };
         go.SetActive(true);
         Host.Run(0.5f);
-        Assert.Equal(0, Clones("Cow"));
-        player.transform.position = new Vector3(10, 1, 0);
-        Host.Run(0.2f);
         Assert.Equal(5, Clones("Cow"));
-        Assert.All(GameObject.FindGameObjectsWithTag("inek"), c => Assert.True(Math.Abs(c.transform.position.x) <= 3 && Math.Abs(c.transform.position.z) <= 3));
+        player.transform.position = new Vector3(110, 1, 0);
+        Host.Run(0.2f);
+        Assert.Equal(10, Clones("Cow"));
+        Assert.Equal(5, GameObject.FindGameObjectsWithTag("inek").Count(c => Math.Abs(c.transform.position.x - 100) <= 3 && Math.Abs(c.transform.position.z) <= 3));
         Host.Run(1510, 5);
-        Assert.Equal(7, Clones("Cow"));
+        Assert.Equal(12, Clones("Cow"));
     }
 }

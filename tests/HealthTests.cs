@@ -13,15 +13,6 @@ public class HealthTests : GameTest
         return Player(Stand, builder: false);
     }
 
-    static GoogleAnalyticsV4 Events()
-    {
-        GameObject events = Obj("EventManager", "eventManager", active: false);
-        var analytics = events.AddComponent<GoogleAnalyticsV4>();
-        events.AddComponent<levelReporter>().googleAnalytics = analytics;
-        events.SetActive(true);
-        return analytics;
-    }
-
     [Fact]
     public void SavedWorldsLoadOrSeedHealthAndHungerOthersKeepTheInspectorValues()
     {
@@ -151,11 +142,5 @@ public class HealthTests : GameTest
         Assert.Contains("event:Kill/From Hungry", analytics.hits);
         Assert.True(healthSystem._isDeath);
         Assert.InRange(hunger._aclik, 99, 100);
-
-        player.SendMessage("AcEkle", 10f, SendMessageOptions.DontRequireReceiver);
-        player.SendMessage("PastaEkle", 5f, SendMessageOptions.DontRequireReceiver);
-        Assert.InRange(hunger._aclik, 114, 115);
-        Assert.Equal(new[] { hunger._effect, hunger._effect }, player.GetComponent<AudioSource>().played);
-        Assert.Equal(Animator.StringToHash("yemek"), player.GetComponent<Animator>().state);
     }
 }

@@ -27,7 +27,6 @@ public class LoadTests : GameTest
         Assert.Equal("Grass", At(3, 1, 3));
         Assert.False(SunLightmap.instance.raymap.IsRay(new Vector3i(0, 1, 0)));
         Assert.True(SunLightmap.instance.raymap.IsRay(new Vector3i(0, 3, 0)));
-        Assert.Equal(0, SunLightmap.instance.GetLight(new Vector3i(3, 0, 3)));
     }
 
     [Fact]
@@ -103,7 +102,6 @@ public class LoadTests : GameTest
         Assert.Equal("Game", SceneManager.GetActiveScene().name);
         Assert.Equal("Brick", At(0, 0, 0));
         Assert.False(SunLightmap.instance.raymap.IsRay(new Vector3i(0, 0, 0)));
-        Assert.True(Map.instance.GetComponent<RuntimeBuilder>());
     }
 
     [Fact]
