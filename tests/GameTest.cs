@@ -6,8 +6,8 @@ using UnityEngine;
 // The engine stand-in is one static world: tests run one at a time.
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Each test starts from an empty engine and the game's static state as a new run has it.</summary>
-public abstract class GameTest
+/// <summary>Each test starts from an empty engine and the game's static state as a new run has it, and fails when a script threw.</summary>
+public abstract class GameTest : IDisposable
 {
     protected GameTest()
     {
@@ -16,13 +16,15 @@ public abstract class GameTest
         PanelActivator.canMove = true;
         BlokManager.sira = 0;
         UseButtonBridge._obj = null;
-        PauseGUI.worldName = null;
+        PauseGUI.worldName = "World";
         Builder._isAvaible = true;
         Builder._isAlet = false;
         healthSystem._isDeath = false;
         silahlar._silahPower = 1;
         CameraShake.started = CameraShake._canDus = false;
     }
+
+    public void Dispose() { Xunit.Assert.Empty(Host.errors); }
 
     protected static T Get<T>(object target, string field) { return (T)Field(target, field).GetValue(target); }
     protected static void Set(object target, string field, object value) { Field(target, field).SetValue(target, value); }
@@ -75,6 +77,6 @@ public abstract class GameTest
     /// <summary>A resting animal tagged "inek": its AI and motor are switched off, messages still reach it.</summary>
     protected static GameObject Cow(Vector3 pos)
     {
-        return Creature<animalsAI>(pos, a => { a.enabled = false; a.GetComponent<CharacterMotor>().enabled = false; }).gameObject;
+        return Creature<animalsAI>(pos, a => { a.enabled = false; a._renders = new Renderer[0]; a.GetComponent<CharacterMotor>().enabled = false; }).gameObject;
     }
 }
