@@ -1,29 +1,20 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using UnityEngine.UI;
 using Xunit;
 
 public class WorldTests : GameTest
 {
     static WorldManager Menu(string typed)
     {
-        GameObject go = Obj("WorldManager", active: false);
-        var wm = go.AddComponent<WorldManager>();
-        wm.worldName = go.AddComponent<InputField>();
+        Host.Reset("Main Menu");
+        WorldManager wm = MainMenu();
         wm.worldName.text = typed;
-        GameObject warning = Obj("Warning");
-        warning.AddComponent<CanvasGroup>().alpha = 0;
-        wm.warningText = warning.AddComponent<Text>();
-        wm.island = go.AddComponent<FlatMapGenerator>();
-        wm.loadingPanel = Obj("Loading", active: false);
-        go.SetActive(true);
         return wm;
     }
 
     [Fact]
     public void CreateWorldGeneratesTheNamedWorldAndLoadsGame()
     {
-        Host.Reset("Main Menu");
         WorldManager wm = Menu("Meadow");
         wm.CreateWorld();
         Map map = Map.instance;
@@ -41,7 +32,6 @@ public class WorldTests : GameTest
     [Fact]
     public void CreateWorldWithoutANameWarnsAndStays()
     {
-        Host.Reset("Main Menu");
         WorldManager wm = Menu("");
         wm.CreateWorld();
         Assert.Equal("World Name Cannot Be Empty!", wm.warningText.text);

@@ -7,7 +7,7 @@ public class CharacterMotor : MonoBehaviour
 {
     public Vector3 inputMoveDirection;
     public bool inputJump;
-    public float walkSpeed = 6, gravity = 20, jumpSpeed = 8;
+    const float WalkSpeed = 6, Gravity = 20, JumpSpeed = 8;
     float fallSpeed;
 
     public bool IsGrounded() { return GetComponent<CharacterController>().isGrounded; }
@@ -15,8 +15,8 @@ public class CharacterMotor : MonoBehaviour
     void Update()
     {
         CharacterController controller = GetComponent<CharacterController>();
-        if (controller.isGrounded) fallSpeed = inputJump ? jumpSpeed : 0;
-        fallSpeed -= gravity * Time.deltaTime;
-        controller.Move((inputMoveDirection * walkSpeed + Vector3.up * fallSpeed) * Time.deltaTime);
+        if (controller.isGrounded) fallSpeed = inputJump ? JumpSpeed : 0;
+        fallSpeed -= Gravity * Time.deltaTime;
+        controller.Move((inputMoveDirection * WalkSpeed + Vector3.up * fallSpeed) * Time.deltaTime);
     }
 }

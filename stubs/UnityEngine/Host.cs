@@ -58,11 +58,9 @@ namespace UnityEngine
         /// <summary>Keeps the object and its children out of the scene: never updated or found, only copied.</summary>
         public static GameObject Prefab(GameObject go)
         {
-            foreach (Transform t in go.GetComponentsInChildren<Transform>())
-            {
-                t.gameObject.prefab = true;
-                scene.Remove(t.gameObject);
-            }
+            go.prefab = true;
+            scene.Remove(go);
+            foreach (Transform child in go.transform.children) Prefab(child.gameObject);
             return go;
         }
 

@@ -12,7 +12,6 @@ public struct Vector3i
     public static Vector3i operator +(Vector3i a, Vector3i b) { return new Vector3i(a.x + b.x, a.y + b.y, a.z + b.z); }
     /// <summary>The cell's lower corner.</summary>
     public static explicit operator Vector3(Vector3i v) { return new Vector3(v.x, v.y, v.z); }
-    public override string ToString() { return "(" + x + ", " + y + ", " + z + ")"; }
 }
 
 public enum BlockDirection { FORWARD, BACKWARD, RIGHT, LEFT }
@@ -24,7 +23,7 @@ public class Block
     public int _type;
     public float _power;
     /// <summary>Liquids (water) fill a cell without being solid.</summary>
-    public bool liquid;
+    internal bool liquid;
     public virtual bool IsSolid() { return !liquid; }
 }
 
@@ -41,7 +40,7 @@ public struct DataBlock
     public BlockDirection direction;
     public DataBlock(Block block, BlockDirection direction) { this.block = block; this.direction = direction; }
     public int blockID { get { return block == null ? 0 : block.blockID; } }
-    public bool IsEmpty() { return block == null; }
+    internal bool IsEmpty() { return block == null; }
 }
 
 public class BlockSet : MonoBehaviour
