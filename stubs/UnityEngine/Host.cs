@@ -45,6 +45,7 @@ namespace UnityEngine
             foreach (GameObject go in scene.ToArray()) DestroyNow(go);
             destroys.Clear(); timers.Clear(); endOfFrame.Clear(); loaded.Clear();
             frame = 0; pendingScene = null; sceneName = startScene; sceneBuilt = null;
+            if (dataPath != null && Directory.Exists(dataPath)) Directory.Delete(dataPath, true);
             dataPath = Directory.CreateTempSubdirectory("game").FullName;
             gui.Clear(); click = null; errors.Clear();
             buttons.Clear(); keys.Clear(); axes.Clear(); touches = new Touch[0]; mousePosition = Vector3.zero;
