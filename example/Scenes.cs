@@ -50,7 +50,7 @@ public static class Scenes
         return menu;
     }
 
-    /// <summary>The Game scene; the player stands on a small platform on the map's grass, looking down at the ground ahead.</summary>
+    /// <summary>The Game scene; the player stands on the map's grass, looking down at the ground ahead.</summary>
     public static GameObject Game()
     {
         Quests("Open the menu", "Break a brick", "Build a shelter", "Hunt an animal");
@@ -70,7 +70,6 @@ public static class Scenes
         spawns.AddComponent<spawner>().spawns = Enumerable.Range(0, 14).Select(i => Prefab("Spawn" + i)).ToArray();
         spawns.SetActive(true);
 
-        Obj("Platform").AddComponent<Collider>().transform.position = new Vector3(16.5f, 3.5f, 16.5f);
         return Player(new Vector3(16.5f, 5, 16.5f), 30, walks: true);
     }
 

@@ -7,13 +7,13 @@ using Xunit;
 
 public class CreatureTests : GameTest
 {
-    /// <summary>A wide ground collider whose top is at y 0, and the player at pos.</summary>
+    /// <summary>A layer of grass on the map, its top at y 0, and the player at pos.</summary>
     static GameObject World(Vector3 pos)
     {
-        GameObject ground = Obj("Ground");
-        ground.AddComponent<Collider>();
-        ground.transform.position = new Vector3(0, -0.5f, 0);
-        ground.transform.localScale = new Vector3(400, 1, 400);
+        var grass = new System.Text.StringBuilder();
+        for (int x = -40; x < 40; x++)
+            for (int z = -40; z < 40; z++) grass.AppendLine(x + " -1 " + z + " Grass");
+        MapLoader.Import(System.Text.Encoding.UTF8.GetBytes(grass.ToString()), "grass");
         return Player(pos, builder: false);
     }
 
@@ -134,6 +134,24 @@ public class CreatureTests : GameTest
         Assert.NotNull(GameObject.Find("Et(Clone)"));
         Host.Run(2.1f);
         Assert.False(mob);
+    }
+
+    [Fact]
+    public void AnimalsLandOnTheGeneratedGrassAndATwoBlockWallHoldsAMobBack()
+    {
+        Obj("Generator").AddComponent<FlatMapGenerator>().GenerateTerrain(Map.instance);
+        Player(new Vector3(20.5f, 5, 10.5f), builder: false);
+        animalsAI cow = Creature<animalsAI>(new Vector3(5.5f, 9, 5.5f), a => a.AI = animalsAI.AILevel.evcil);
+        hayvanZeka mob = Creature<hayvanZeka>(new Vector3(15.5f, 5, 10.5f), m => m.labelTransform = m.transform, motor: false);
+        Put(17, 4, 10, "Stone");
+        Put(17, 5, 10, "Stone");
+        Host.Step();
+        mob.transform.eulerAngles = new Vector3(0, 90, 0);
+        Host.Run(2);
+        Assert.True(cow.GetComponent<CharacterController>().isGrounded);
+        Assert.Equal(5, cow.transform.position.y, 3);
+        Assert.InRange(mob.transform.position.x, 16.4f, 16.5f);
+        Assert.Equal(5, mob.transform.position.y, 3);
     }
 
     static npcAI Npc(bool enemy, float x = 0.5f)

@@ -19,7 +19,7 @@ namespace UnityEngine
             Vector3 a0, a1, b0, b1;
             Box(out a0, out a1);
             other.Box(out b0, out b1);
-            return a0.x < b1.x && b0.x < a1.x && a0.y < b1.y && b0.y < a1.y && a0.z < b1.z && b0.z < a1.z;
+            return Physics.Overlap(a0, a1, b0, b1);
         }
     }
 
@@ -37,25 +37,32 @@ namespace UnityEngine
             max = transform.position + h;
         }
 
-        /// <summary>Moves the object and stops it on top of a collider below it.</summary>
+        /// <summary>
+        /// Moves the object: falling, it stops on top of a box below it and is grounded; a sideways move that would
+        /// take it into a box stops on that axis. The boxes are the other colliders and the solid cells of Physics.cells.
+        /// </summary>
         public CollisionFlags Move(Vector3 motion)
         {
-            Vector3 from = transform.position, to = from + motion;
+            Vector3 h = new Vector3(radius, height / 2, radius), from = transform.position, to = from;
+            to.y += motion.y;
             isGrounded = false;
             if (motion.y <= 0)
-                foreach (Collider c in Physics.All().Where(c => c.gameObject != gameObject))
-                {
-                    Vector3 min, max;
-                    c.Box(out min, out max);
-                    bool above = to.x + radius > min.x && to.x - radius < max.x && to.z + radius > min.z && to.z - radius < max.z;
-                    if (above && from.y - height / 2 >= max.y - 0.01f && to.y - height / 2 <= max.y)
+                foreach (var b in Physics.Boxes(to - h - new Vector3(0, 0.01f, 0), from + h, gameObject))
+                    if (from.y - h.y >= b.max.y - 0.01f && to.y - h.y <= b.max.y)
                     {
-                        to.y = max.y + height / 2;
+                        to.y = b.max.y + h.y;
                         isGrounded = true;
                     }
-                }
+            if (!Blocked(to, to + new Vector3(motion.x, 0, 0), h)) to.x += motion.x;
+            if (!Blocked(to, to + new Vector3(0, 0, motion.z), h)) to.z += motion.z;
             transform.position = to;
             return isGrounded ? CollisionFlags.Below : CollisionFlags.None;
+        }
+
+        /// <summary>Whether the box at next meets a box that it does not meet at now (one it is in does not hold it).</summary>
+        bool Blocked(Vector3 now, Vector3 next, Vector3 h)
+        {
+            return Physics.Boxes(next - h, next + h, gameObject).Any(b => !Physics.Overlap(b.min, b.max, now - h, now + h));
         }
     }
 
@@ -104,6 +111,26 @@ namespace UnityEngine
     public class Physics
     {
         internal static IEnumerable<Collider> All() { return Host.Live().SelectMany(g => g.components.OfType<Collider>()).ToList(); }
+
+        /// <summary>Unit boxes of the solid cells within a region, as the voxel map (stubs/Voxel) hands them in: characters meet them.</summary>
+        internal static Func<Vector3, Vector3, IEnumerable<(Vector3 min, Vector3 max)>> cells = (min, max) => Enumerable.Empty<(Vector3, Vector3)>();
+
+        internal static bool Overlap(Vector3 a0, Vector3 a1, Vector3 b0, Vector3 b1)
+        {
+            return a0.x < b1.x && b0.x < a1.x && a0.y < b1.y && b0.y < a1.y && a0.z < b1.z && b0.z < a1.z;
+        }
+
+        /// <summary>The boxes of the other objects' colliders and of the solid cells that overlap the region.</summary>
+        internal static IEnumerable<(Vector3 min, Vector3 max)> Boxes(Vector3 min, Vector3 max, GameObject self)
+        {
+            foreach (Collider c in All().Where(c => c.gameObject != self))
+            {
+                Vector3 a, b;
+                c.Box(out a, out b);
+                if (Overlap(a, b, min, max)) yield return (a, b);
+            }
+            foreach (var cell in cells(min, max)) yield return cell;
+        }
 
         public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Raycast(ray.origin, ray.direction, out hitInfo, float.PositiveInfinity); }
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { return Raycast(ray.origin, ray.direction, out hitInfo, maxDistance); }

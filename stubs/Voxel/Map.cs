@@ -16,6 +16,21 @@ public class Map : MonoBehaviour
     /// <summary>Made on first use, on its own object.</summary>
     public static Map instance { get { return _instance ? _instance : (_instance = new GameObject("Map").AddComponent<Map>()); } }
 
+    /// <summary>Characters stand on the solid cells and are stopped by them, as by the chunks' colliders.</summary>
+    static Map() { Physics.cells = (min, max) => _instance ? _instance.Solids(min, max) : Enumerable.Empty<(Vector3, Vector3)>(); }
+
+    /// <summary>The unit boxes of the solid cells that overlap the region.</summary>
+    IEnumerable<(Vector3, Vector3)> Solids(Vector3 min, Vector3 max)
+    {
+        for (int x = Mathf.FloorToInt(min.x); x < max.x; x++)
+            for (int y = Mathf.FloorToInt(min.y); y < max.y; y++)
+                for (int z = Mathf.FloorToInt(min.z); z < max.z; z++)
+                {
+                    Block b = GetBlock(new Vector3i(x, y, z)).block;
+                    if (b != null && b.IsSolid()) yield return (new Vector3(x, y, z), new Vector3(x + 1, y + 1, z + 1));
+                }
+    }
+
     public DataBlock GetBlock(Vector3i pos) { DataBlock b; cells.TryGetValue(pos, out b); return b; }
     internal void SetBlock(Vector3i pos, DataBlock block) { if (block.IsEmpty()) cells.Remove(pos); else cells[pos] = block; }
     internal void SetBlock(int x, int y, int z, string name) { SetBlock(new Vector3i(x, y, z), new DataBlock(BlockSet.instance.GetBlock(name), BlockDirection.FORWARD)); }
