@@ -1,7 +1,9 @@
 // The start: plays Unity's part. It builds the "Main Menu" scene, types the world name from the first argument
 // and presses Create World; when "Game" loads it builds that scene, then holds Fire1 with a touch on the block
-// ahead for a few seconds and prints what the scripts did each second.
+// ahead for a few seconds and prints what the scripts did each second; then it walks forward over the drops and
+// prints the items picked up.
 using System;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -38,6 +40,13 @@ static class Program
         string[] c = ahead.Split(' ');
         Console.WriteLine("first block aimed at: {0}, now: {1}; drops lying: {2}", ahead,
             Cell(new Vector3(int.Parse(c[0]), int.Parse(c[1]), int.Parse(c[2]))), GameObject.FindGameObjectsWithTag("drop").Length);
+
+        // Then the stick pushed forward: the player walks over the drops, picking them up.
+        Host.buttons.Remove("Fire1");
+        Host.touches = new Touch[0];
+        player.GetComponent<CharacterMotor>().inputMoveDirection = player.transform.forward;
+        Host.Run(1);
+        Console.WriteLine("items: " + string.Join(", ", CraftSystemNew.instance.myItems.Select(i => i.itemName + " x" + i.itemCount)));
     }
 
     /// <summary>The map cell at a point of the cursor highlight, with its block.</summary>

@@ -55,15 +55,23 @@ public static class Scenes
     {
         Quests("Open the menu", "Break a brick", "Build a shelter", "Hunt an animal");
 
-        // Crafting: a plank from wood, one slot group whose grandchild text is tagged slotText.
+        // Crafting: a plank from wood. An item for each block that a drop carries (ids as in the block set) and for
+        // the plank, each with a slot group whose grandchild text is tagged slotText.
         Obj("Plank").AddComponent<Button>().gameObject.AddComponent<CanvasGroup>().alpha = 0;
-        GameObject slot = Obj("Slot");
-        slot.AddComponent<SlotGroup>();
-        Obj("Text", "slotText", Obj("Frame", parent: slot)).AddComponent<Text>();
         GameObject craftObject = Obj("Craft", active: false);
+        var craft = craftObject.AddComponent<CraftSystemNew>();
+        string[] items = { "Grass", "Dirt", "Stone", "Sand", "Wood", "Leaves", "Brick", "Magma", "TNT", "Water", "Plant", "Plank" };
+        for (int id = 1; id <= items.Length; id++)
+        {
+            GameObject slot = Obj("Slot");
+            slot.AddComponent<SlotGroup>();
+            Obj("Text", "slotText", Obj("Frame", parent: slot)).AddComponent<Text>();
+            var item = new CraftSystemNew.MyItems { itemName = items[id - 1], itemID = id, itemCount = 1 };
+            craft.itemDatabase.Add(new CraftSystemNew.ItemDatabase { itemName = item.itemName, itemID = id, item = item });
+        }
         var plank = new CraftSystemNew.CraftData { craftName = "Plank", craftStyle = CraftSystemNew.CraftData.CraftStyle.Single };
         plank.craftNeedItem.Add(5);
-        craftObject.AddComponent<CraftSystemNew>().craftData.Add(plank);
+        craft.craftData.Add(plank);
         craftObject.SetActive(true);
 
         GameObject spawns = Obj("Spawner", active: false);

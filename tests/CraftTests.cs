@@ -104,17 +104,25 @@ public class CraftTests : GameTest
         Assert.False(Shown("Bread"));
     }
 
+    /// <summary>In the Game scene as the start builds it: a broken Wood block's drop is walked onto and made into a plank.</summary>
     [Fact]
-    public void UsedUpItemsLeaveTheListAndEmptyTheirSlotGroup()
+    public void AWoodDropWalkedOntoMakesAPlankAndTheUsedUpWoodLeavesItsSlotGroup()
     {
-        CraftSystemNew craft = Craft();
-        craft.AddItemToInventory("Wood");
-        Host.Step();
+        Obj("Generator").AddComponent<FlatMapGenerator>().GenerateTerrain(Map.instance);
+        Put(16, 4, 19, "Wood");
+        GameObject player = Game();
+        Fire(true);
+        Host.Run(3.5f);
+        Fire(false);
+        player.GetComponent<CharacterMotor>().inputMoveDirection = player.transform.forward;
+        Host.Run(0.5f);
         GameObject group = GameObject.Find("WoodA");
-        craft.MakeCraft("Plank");
+        Assert.Equal("Wood x1", group.GetComponentInChildren<Text>().text);
+        Assert.True(Shown("Plank"));
+        CraftSystemNew.instance.MakeCraft("Plank");
         Host.Step();
         Assert.Equal("empty", group.name);
         Assert.False(group.activeSelf);
-        Assert.Equal(new[] { "Plank" }, craft.myItems.Select(x => x.itemName));
+        Assert.Equal("Plank x1", GameObject.Find("PlankA").GetComponentInChildren<Text>().text);
     }
 }
