@@ -1,7 +1,7 @@
-// The start: plays Unity's part. It builds the "Main Menu" scene, types the world name from the first argument
-// and presses Create World; when "Game" loads it builds that scene, then holds Fire1 with a touch on the block
-// ahead for a few seconds and prints what the scripts did each second; then it walks forward over the drops and
-// prints the items picked up.
+// The start: plays Unity's part. It builds the "Main Menu" scene, types the world name from the first argument,
+// chooses the game mode from the second (Creative, else Survival) and presses Create World; when "Game" loads it
+// builds that scene, then holds Fire1 with a touch on the block ahead for a few seconds and prints what the scripts
+// did each second; then it walks forward over the drops and prints the items picked up.
 using System;
 using System.Linq;
 using UnityEngine;
@@ -17,6 +17,7 @@ static class Program
         WorldManager menu = Scenes.MainMenu();
         Host.Step();
         menu.worldName.text = args.Length > 0 ? args[0] : "MyWorld";
+        mainMenuManager._gameMode = args.Length > 1 && args[1] == "Creative" ? 1 : 0;
         menu.CreateWorld();
         Host.Step();
 
@@ -46,7 +47,8 @@ static class Program
         Host.touches = new Touch[0];
         player.GetComponent<CharacterMotor>().inputMoveDirection = player.transform.forward;
         Host.Run(1);
-        Console.WriteLine("items: " + string.Join(", ", CraftSystemNew.instance.myItems.Select(i => i.itemName + " x" + i.itemCount)));
+        var items = CraftSystemNew.instance.myItems.Select(i => i.itemName + " x" + i.itemCount).DefaultIfEmpty("none");
+        Console.WriteLine("items: " + string.Join(", ", items));
     }
 
     /// <summary>The map cell at a point of the cursor highlight, with its block.</summary>

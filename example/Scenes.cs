@@ -121,7 +121,7 @@ public static class Scenes
         fps.transform.localEulerAngles = new Vector3(pitch, 0, 0);
         fps.AddComponent<BlurOptimized>().enabled = false;
         fps.AddComponent<CameraShake>();
-        GameObject tpsCamera = Obj("TpsCamera", parent: player);
+        GameObject tpsCamera = Obj("TpsCamera", "MainCamera", player);
         tpsCamera.transform.localPosition = new Vector3(0, 2, -3);
         var anim = player.AddComponent<Animator>();
         var tps = player.AddComponent<TPSModu>();

@@ -374,7 +374,7 @@ public class Builder : MonoBehaviour {
 					BroadcastMessage ("AcEkle", 25, SendMessageOptions.DontRequireReceiver);
 					Text debugText = GameObject.FindGameObjectWithTag ("debug").GetComponent<Text> ();
 					if (debugText) {
-						debugText.text = "Used: Red Syrup - Added +25 ";
+						debugText.text = "Used: Fried Meat - Added +25 ";
 					}
 					_hak = true;
 					return;
@@ -384,7 +384,7 @@ public class Builder : MonoBehaviour {
 					BroadcastMessage ("AcEkle", 60, SendMessageOptions.DontRequireReceiver);
 					Text debugText = GameObject.FindGameObjectWithTag ("debug").GetComponent<Text> ();
 					if (debugText) {
-						debugText.text = "Used: Red Syrup - Added +25 ";
+						debugText.text = "Used: Hamburger - Added +25 ";
 					}
 					_hak = true;
 					return;

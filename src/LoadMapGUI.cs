@@ -42,6 +42,7 @@ public class LoadMapGUI : GUIScreen {
 	/// </summary>
 	private static void Load(string path) {
 		byte[] data = File.ReadAllBytes(path);
+		PauseGUI.worldName = Path.GetFileNameWithoutExtension(path);
 		
 		MapLoader.Import(data, path);
 		

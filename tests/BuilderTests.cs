@@ -115,7 +115,7 @@ public class BuilderTests : GameTest
         var health = b.GetComponent<healthSystem>();
         foreach (var (id, fed, healed, text) in new[] {
             (184, 5f, 0f, "Used: Bread - Added +5 Mana"), (186, 0, 25, "Used: Red Syrup - Added +25 Health"),
-            (187, 25, 0, "Used: Fresh Meat - Added +25 "), (188, 25, 0, "Used: Red Syrup - Added +25 "), (189, 60, 0, "Used: Red Syrup - Added +25 ") })
+            (187, 25, 0, "Used: Fresh Meat - Added +25 "), (188, 25, 0, "Used: Fried Meat - Added +25 "), (189, 60, 0, "Used: Hamburger - Added +25 ") })
         {
             hunger._aclik = 30;
             health._can = 50;
@@ -184,6 +184,10 @@ public class BuilderTests : GameTest
         Assert.Same(player, damage.GetComponent<HasarCanvas>().karakter);
         Assert.Equal(new Vector3(0.5f, 3, 4.5f), damage.transform.position);
         Assert.Equal(7, cow.GetComponent<animalsAI>()._can);
+        TPSModu view = player.GetComponent<TPSModu>();
+        view.Mod_Degistir();
+        Host.Step();
+        Assert.Same(view.tpsKamera, Camera.main);
     }
 
     static int Drops() { return GameObject.FindGameObjectsWithTag("drop").Length; }

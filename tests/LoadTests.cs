@@ -100,7 +100,7 @@ public class LoadTests : GameTest
         Host.click = "Map 2";
         Host.Step();
         Assert.Equal("Game", SceneManager.GetActiveScene().name);
-        Assert.Equal("Brick", At(0, 0, 0));
+        Assert.Equal(("Brick", "b"), (At(0, 0, 0), PauseGUI.worldName));
         Assert.False(SunLightmap.instance.raymap.IsRay(new Vector3i(0, 0, 0)));
     }
 
