@@ -123,6 +123,7 @@ public class CraftTests : GameTest
         Host.Step();
         Assert.Equal("empty", group.name);
         Assert.False(group.activeSelf);
+        Assert.Equal(new[] { "Plank" }, CraftSystemNew.instance.myItems.Select(x => x.itemName));
         Assert.Equal("Plank x1", GameObject.Find("PlankA").GetComponentInChildren<Text>().text);
     }
 }

@@ -44,25 +44,26 @@ namespace UnityEngine
         public CollisionFlags Move(Vector3 motion)
         {
             Vector3 h = new Vector3(radius, height / 2, radius), from = transform.position, to = from;
+            List<Collider> others = Physics.All().Where(c => c.gameObject != gameObject).ToList();
             to.y += motion.y;
             isGrounded = false;
             if (motion.y <= 0)
-                foreach (var b in Physics.Boxes(to - h - new Vector3(0, 0.01f, 0), from + h, gameObject))
+                foreach (var b in Physics.Boxes(to - h - new Vector3(0, 0.01f, 0), from + h, others))
                     if (from.y - h.y >= b.max.y - 0.01f && to.y - h.y <= b.max.y)
                     {
                         to.y = b.max.y + h.y;
                         isGrounded = true;
                     }
-            if (!Blocked(to, to + new Vector3(motion.x, 0, 0), h)) to.x += motion.x;
-            if (!Blocked(to, to + new Vector3(0, 0, motion.z), h)) to.z += motion.z;
+            if (!Blocked(to, to + new Vector3(motion.x, 0, 0), h, others)) to.x += motion.x;
+            if (!Blocked(to, to + new Vector3(0, 0, motion.z), h, others)) to.z += motion.z;
             transform.position = to;
             return isGrounded ? CollisionFlags.Below : CollisionFlags.None;
         }
 
         /// <summary>Whether the box at next meets a box that it does not meet at now (one it is in does not hold it).</summary>
-        bool Blocked(Vector3 now, Vector3 next, Vector3 h)
+        static bool Blocked(Vector3 now, Vector3 next, Vector3 h, List<Collider> others)
         {
-            return Physics.Boxes(next - h, next + h, gameObject).Any(b => !Physics.Overlap(b.min, b.max, now - h, now + h));
+            return Physics.Boxes(next - h, next + h, others).Any(b => !Physics.Overlap(b.min, b.max, now - h, now + h));
         }
     }
 
@@ -120,10 +121,10 @@ namespace UnityEngine
             return a0.x < b1.x && b0.x < a1.x && a0.y < b1.y && b0.y < a1.y && a0.z < b1.z && b0.z < a1.z;
         }
 
-        /// <summary>The boxes of the other objects' colliders and of the solid cells that overlap the region.</summary>
-        internal static IEnumerable<(Vector3 min, Vector3 max)> Boxes(Vector3 min, Vector3 max, GameObject self)
+        /// <summary>The boxes of the given colliders and of the solid cells that overlap the region.</summary>
+        internal static IEnumerable<(Vector3 min, Vector3 max)> Boxes(Vector3 min, Vector3 max, List<Collider> colliders)
         {
-            foreach (Collider c in All().Where(c => c.gameObject != self))
+            foreach (Collider c in colliders)
             {
                 Vector3 a, b;
                 c.Box(out a, out b);
