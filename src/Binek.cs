@@ -45,8 +45,8 @@ public class Binek : MonoBehaviour {
 			karakter.transform.position = karaktersp.position;
 			karakter.transform.rotation = karaktersp.rotation;
 
-			// Only positive axis values count, so moving only left or backward leaves Walk false.
-			if(CF2Input.GetAxis("Horizontal") > 0 || CF2Input.GetAxis("Vertical") > 0)
+			// Any axis value counts, so moving left or backward also walks.
+			if(CF2Input.GetAxis("Horizontal") != 0 || CF2Input.GetAxis("Vertical") != 0)
 				anim.SetBool("Walk" , true);
 			else
 				anim.SetBool("Walk" , false);

@@ -242,7 +242,7 @@ public class Builder : MonoBehaviour {
 		// _canCrack is true only when the last Saldir ray hit no collider. Both axes near zero
 		// means the player is not walking. A touch moving more than 2 pixels in a frame does not
 		// count as breaking.
-		if (_canCrack && CF2Input.GetButton ("Fire1") && CF2Input.GetAxis ("Vertical") <= 0.1f && CF2Input.GetAxis ("Horizontal") <= 0.1f) {
+		if (_canCrack && CF2Input.GetButton ("Fire1") && Mathf.Abs (CF2Input.GetAxis ("Vertical")) <= 0.1f && Mathf.Abs (CF2Input.GetAxis ("Horizontal")) <= 0.1f) {
 
 			if (Input.touches [0].deltaPosition.magnitude <= 2 ) {
 				siliniyor =true;
@@ -332,7 +332,7 @@ public class Builder : MonoBehaviour {
 		// A tap places only when a slot is filled, no tool is held, the last Saldir ray hit no
 		// collider, the press lasted at most 0.15 s, no break is under way and the player is not
 		// walking.
-		if (BlokManager.sira > 0 && !_isAlet && _canAdd && _pushTime<=0.15f && CF2Input.GetKeyUp (KeyCode.Mouse0) && !siliniyor && CF2Input.GetAxis ("Vertical") <= 0.05f && CF2Input.GetAxis ("Horizontal") <= 0.05f) {
+		if (BlokManager.sira > 0 && !_isAlet && _canAdd && _pushTime<=0.15f && CF2Input.GetKeyUp (KeyCode.Mouse0) && !siliniyor && Mathf.Abs (CF2Input.GetAxis ("Vertical")) <= 0.05f && Mathf.Abs (CF2Input.GetAxis ("Horizontal")) <= 0.05f) {
 			Debug.Log ("Girilen kup ");
 			if (UseButtonBridge._obj != null) {
 				// Items 184 and 186 to 189 are food. The icon uses one up, the stat message is
@@ -507,9 +507,9 @@ public class Builder : MonoBehaviour {
 					killTime = 0;
 					try {
 
-					// After the slot-less branch selectedBlock is null, so this throws and the
-					// catch logs instead of starting a blast.
-					if (selectedBlock.name == "TNT") {
+					// The placed block is read from db, as the slot-less branch has dropped
+					// selectedBlock by now.
+					if (db.block.name == "TNT") {
 						Debug.Log ("patlat");
 						// A boxed Vector3i? that holds a value boxes as a plain Vector3i, which is
 						// the type Explode takes.

@@ -98,6 +98,11 @@ public class CraftSystemNew : MonoBehaviour {
 
             slotText[i].transform.parent.transform.parent.GetComponent<SlotGroup>().GetItemType(myItems[i].itemName);
         }
+        // Slots past the list, left over after an entry was removed, are hidden.
+        for (int i = myItems.Count; i < slotText.Length; i++)
+        {
+            slotText[i].transform.parent.transform.parent.gameObject.SetActive(false);
+        }
 
 
     }
@@ -273,7 +278,7 @@ public class CraftSystemNew : MonoBehaviour {
 
                 //Opsiyonel Malzemeler
 
-                if (craftData[i].craftNeedOptionalItem.Count > 1 && craftData[i].craftNeedItem.Count == 0)
+                if (craftData[i].craftNeedOptionalItem.Count > 0 && craftData[i].craftNeedItem.Count == 0)
                 {
 
                     
@@ -350,7 +355,7 @@ public class CraftSystemNew : MonoBehaviour {
 
                 //Opsiyonel Malzemeler
 
-                if (craftData[i].craftNeedOptionalItem.Count > 1 && craftData[i].craftNeedItem.Count == 0)
+                if (craftData[i].craftNeedOptionalItem.Count > 0 && craftData[i].craftNeedItem.Count == 0)
                 {
 
 

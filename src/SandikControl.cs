@@ -34,7 +34,7 @@ public class SandikControl : MonoBehaviour
 			if (Physics.Raycast (ray, out hit)) {
 
 				// hit.distance is measured from the main camera.
-				if (hit.collider.tag == "Sandik" && hit.distance <=3 && !_open) {
+				if (hit.collider.tag == "Sandik" && hit.collider.gameObject == gameObject && hit.distance <=3 && !_open) {
 					_open = true;
 					if(_open)
 					{

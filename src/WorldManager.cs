@@ -50,7 +50,7 @@ public class WorldManager : MonoBehaviour {
 
 			if (fadeOut) {
 
-				warningText.GetComponent<CanvasGroup> ().alpha -= Time.deltaTime * 4000;
+				warningText.GetComponent<CanvasGroup> ().alpha -= Time.deltaTime * 0.5f;
 
 				if (warningText.GetComponent<CanvasGroup> ().alpha <= 0) {
 					

@@ -94,7 +94,7 @@ GameObject zombiEt = (GameObject) Instantiate(Resources.Load("Et"),transform.pos
 		Vector3 temp = transform.TransformDirection(Vector3.forward);
 		RaycastHit hit;
 		if (Physics.Raycast (transform.position, temp, out hit, 0.8f)){
-			if (hit.collider.gameObject.name != "Target" || hit.collider.gameObject.tag != "agac"){
+			if (hit.collider.gameObject.name != "Target" && hit.collider.gameObject.tag != "agac"){
 					jump = true;
 				}
 		}
@@ -105,10 +105,12 @@ if (jump){
 			moveDirection.y = jumpSpeed;
 			jump=false;
 				}
-	}else if(zombiCan > 1){
+	}else{
 		moveDirection=Vector3.zero;
+		if(zombiCan > 1){
 		sesCal=true;
 		anim.Play("otlanma");
+		}
 		}
 	}
 		

@@ -79,9 +79,8 @@ public class healthSystem : MonoBehaviour {
         }
         else
         {
-            // Starting at 5.2 rather than 5 lets the ceiling show "5" for the first fifth of a
-            // second before the count drops, e.g. 5.2 minus 0.3 is 4.9, which rounds up to 5.
-            _sayacSure = 5.2f;
+            // Starting at 5, the ceiling shows "5" for the first second, down to "1" in the last.
+            _sayacSure = 5f;
             _sayac.text = "5";
         }
 

@@ -60,8 +60,8 @@ public class okKontrol : MonoBehaviour {
         else
         {
             _waitTime = 1f;
-            // A draw shorter than 1 s cancels without firing. The cancel animation plays only if
-            // the draw lasted more than 0.1 s.
+            // A draw shorter than 1 s cancels without firing and puts the arrow away. The cancel
+            // animation plays only if the draw lasted more than 0.1 s.
             if (_firlat && _sure >= 1)
             {
                 okFirlat();
@@ -72,6 +72,8 @@ public class okKontrol : MonoBehaviour {
             }
             else
             {
+                _firlat = false;
+                _arrow.SetActive(false);
                 _anim.SetBool("cek", false);
                 if (_sure > 0.1f)
                 {

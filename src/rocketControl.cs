@@ -34,8 +34,8 @@ public class rocketControl : MonoBehaviour {
 
 
         Vector3i pos, axis;
-        // The ray is cast every frame until destruction, so the rocket can start Explode again
-        // during the 0.5 s wait.
+        // The first solid hit starts Explode once; this script is then disabled, so the ray is no
+        // longer cast during the 0.5 s wait.
         bool hit = MapRayIntersection.Raycast(Map.instance, aRay, 1f, out pos, out axis);
 
         if (hit)
@@ -44,6 +44,7 @@ public class rocketControl : MonoBehaviour {
             if (b.IsSolid())
             {
                 StartCoroutine("Explode", pos);
+                enabled = false;
             }
         }
     }

@@ -69,6 +69,13 @@ public class CraftTests : GameTest
         Assert.Equal("Stone x1", stone.GetComponentInChildren<Text>().text);
         Assert.Equal("Wood", wood.GetComponent<SlotGroup>().itemType);
         Assert.Equal(new[] { "WoodA", "StoneA" }, GameObject.FindGameObjectsWithTag("slotText").Select(t => t.transform.parent.parent.name));
+
+        craft.AddItemToInventory("Grass");
+        Host.Step();
+        craft.MakeCraft("Torch");
+        Host.Step();
+        craft.AddItemToInventory("Wood");
+        Assert.Equal(new[] { "WoodA", "GrassA", "TorchA" }, GameObject.FindGameObjectsWithTag("slotText").Select(t => t.transform.parent.parent.name));
     }
 
     [Fact]

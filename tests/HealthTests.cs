@@ -71,9 +71,9 @@ public class HealthTests : GameTest
         player.SendMessage("CanDus", 100f, SendMessageOptions.DontRequireReceiver);
         Assert.True(healthSystem._isDeath && GameObject.Find("DeathPanel"));
         Assert.Contains("event:Kill/Me", analytics.hits);
-        Host.Run(2);
-        Assert.Equal("4", GameObject.Find("Countdown").GetComponent<Text>().text);
-        Host.Run(3.1f);
+        Host.Run(2.5f);
+        Assert.Equal("3", GameObject.Find("Countdown").GetComponent<Text>().text);
+        Host.Run(2.6f);
         Assert.False(healthSystem._isDeath || GameObject.Find("DeathPanel"));
         Assert.Equal(ads + 1, Heyzap.HZInterstitialAd.shown);
         Assert.Equal(100, health._can, 0);

@@ -134,8 +134,10 @@ public class MenuTests : GameTest
         chest.AddComponent<Collider>();
         chest.transform.position = new Vector3(0, 1, 2.5f);
         var control = chest.AddComponent<SandikControl>();
+        var other = Obj("Other", "Sandik").AddComponent<SandikControl>();
         Press("Fire1");
         Assert.True(Get<bool>(control, "_open"));
+        Assert.False(Get<bool>(other, "_open"));
         player.transform.position = new Vector3(0, 0, -5);
         Host.Step();
         Assert.False(Get<bool>(control, "_open"));

@@ -83,7 +83,7 @@ public class WeaponTests : GameTest
         Obj("Player", "Player");
         GameObject rocket = Obj("Rocket");
         rocket.transform.position = new Vector3(0.5f, 1.5f, 0.3f);
-        rocket.AddComponent<rocketControl>()._efekt = Prefab("Boom");
+        rocket.AddComponent<rocketControl>()._efekt = Host.Prefab(Obj("Boom", "boom"));
         Put(0, 1, 1, "Stone");
         Host.Step();
         Assert.NotNull(GameObject.Find("Boom(Clone)"));
@@ -91,6 +91,7 @@ public class WeaponTests : GameTest
         Host.Run(0.5f);
         Assert.Null(At(0, 1, 1));
         Assert.False(rocket);
+        Assert.Single(GameObject.FindGameObjectsWithTag("boom"));
         Host.Run(2.1f);
         Assert.Null(GameObject.Find("Boom(Clone)"));
 
@@ -135,7 +136,7 @@ public class WeaponTests : GameTest
         Assert.True(mount.GetComponent<Animator>().GetBool("Walk"));
         Assert.InRange((mount.transform.eulerAngles.y - yaw + 360) % 360, 2, 8);
         Assert.Equal(horse.karaktersp.position, player.transform.position);
-        Host.axes["Vertical"] = -1;
+        Host.axes["Vertical"] = 0;
         Host.Step();
         Assert.False(mount.GetComponent<Animator>().GetBool("Walk"));
 

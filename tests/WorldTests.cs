@@ -38,6 +38,8 @@ public class WorldTests : GameTest
         Assert.Equal(1, wm.warningText.GetComponent<CanvasGroup>().alpha);
         Host.Step();
         Assert.Equal("Main Menu", SceneManager.GetActiveScene().name);
+        Assert.True(wm.warningText.GetComponent<CanvasGroup>().alpha > 0.9f);
+        Host.Run(2);
         Assert.True(wm.warningText.GetComponent<CanvasGroup>().alpha <= 0);
     }
 }
