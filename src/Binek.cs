@@ -28,8 +28,7 @@ public class Binek : MonoBehaviour {
 
 	void Start() {
 		movementMotor = GetComponent<CharacterMotor>();
-        Vector3 a = base.transform.eulerAngles;
-        this.angles = a;
+        this.angles = base.transform.eulerAngles;
         this.anim = GetComponent<Animator>();
 	}
 

@@ -123,7 +123,7 @@ public class Builder : MonoBehaviour {
 		string _world = PauseGUI.worldName;
 		if (ES2.Exists (_world + "W?tag=_position")) {
 			Vector3 _vector = ES2.Load<Vector3> (_world + "W?tag=_position");
-			transform.position = new Vector3 (_vector.x, _vector.y, _vector.z);
+			transform.position = _vector;
 		} else {
 			GameObject _noPos = GameObject.FindGameObjectWithTag ("pos");
 			if (_noPos) {
@@ -306,7 +306,7 @@ public class Builder : MonoBehaviour {
 
 								eff.transform.position = new Vector3 (cursor.Value.x, cursor.Value.y+0.25f, cursor.Value.z);
 								eff.BroadcastMessage ("ActiveEffect", kirilacak, SendMessageOptions.DontRequireReceiver);
-								Destroy (eff.gameObject, 20);
+								Destroy (eff, 20);
 							}
 							// Reset so the next block starts from zero.
 							killTime = 0;
@@ -573,7 +573,7 @@ public class Builder : MonoBehaviour {
 	/// </summary>
 	IEnumerator Explode(Vector3i pos)
 	{
-		GameObject tntObj = Instantiate (_tnt, (Vector3)pos + new Vector3(0.5f,0,0.5f)+ Vector3.up, Quaternion.identity) as GameObject;
+		Instantiate (_tnt, (Vector3)pos + new Vector3(0.5f,0,0.5f)+ Vector3.up, Quaternion.identity);
 		int sayac = 0;
 		while (sayac < 3) {
 			yield return new WaitForSeconds (1);
@@ -636,11 +636,10 @@ public class Builder : MonoBehaviour {
 			// power, and sends "Can".
 			if (hit.transform.tag == "inek" && hit.distance <= 10) {
 
-				GameObject _kan = Resources.Load ("Kan") as GameObject;
-				GameObject _instKan = Instantiate (_kan, hit.point, Quaternion.identity) as GameObject;
+				Instantiate (Resources.Load ("Kan"), hit.point, Quaternion.identity);
 
 
-				Vector3 efektPos = new Vector3 (hit.transform.gameObject.transform.position.x, hit.transform.gameObject.transform.position.y + pozdeger, hit.transform.gameObject.transform.position.z);
+				Vector3 efektPos = new Vector3 (hit.transform.position.x, hit.transform.position.y + pozdeger, hit.transform.position.z);
 				GameObject HasarCanvasobj = (GameObject)Instantiate (HasarCanvas, efektPos, Quaternion.identity);
 				HasarCanvasobj.GetComponentInChildren<Text>().text = "-" +silahlar._silahPower.ToString();
 

@@ -69,11 +69,10 @@ public class CraftSystemNew : MonoBehaviour {
             else
             {
                 // A new entry copies the database fields and starts at a count of 1.
-                ItemDatabase newItem = itemDatabase.Find(x => x.itemName == itemName);
                 MyItems a = new MyItems();
-                a.itemName = newItem.itemName;
-                a.itemIcon = newItem.itemIcon;
-                a.itemID = newItem.itemID;
+                a.itemName = convertedItem.itemName;
+                a.itemIcon = convertedItem.itemIcon;
+                a.itemID = convertedItem.itemID;
                 a.itemCount = 1;
                 myItems.Add(a);
             }

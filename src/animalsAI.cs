@@ -255,7 +255,6 @@ public class animalsAI : MonoBehaviour {
 			if(movementMotor.IsGrounded()){
 				movementMotor.inputJump=true;
 				Invoke("ZiplaSil",1);
-				Vector3 fwd = player.transform.TransformDirection (Vector3.forward);
 				// Lifting 0.3 units gets the motor off the ground so the jump input takes effect.
 				transform.position=transform.position+new Vector3(0f,0.3f,0f);
 				}

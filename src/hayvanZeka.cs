@@ -64,7 +64,7 @@ public class hayvanZeka : MonoBehaviour {
   oldu=true;
 Destroy(gameObject,2f);
 transform.localEulerAngles=new Vector3(0,0,-90);
-GameObject zombiEt = (GameObject) Instantiate(Resources.Load("Et"),transform.position,Quaternion.identity);
+Instantiate(Resources.Load("Et"),transform.position,Quaternion.identity);
 }
   }
 	

@@ -222,7 +222,7 @@ public class healthSystem : MonoBehaviour {
     {
         Heyzap.HZInterstitialAd.Show();
         _deathPanel.GetComponent<EMOpenCloseMotion>().Close(true);
-        _anim.gameObject.transform.localEulerAngles = Vector3.zero;
+        _anim.transform.localEulerAngles = Vector3.zero;
         _can = 100;
         _isDeath = false;
         _anim.Play(_bekleID);
@@ -234,7 +234,7 @@ public class healthSystem : MonoBehaviour {
         {
             Vector3 myPos = ES2.Load<Vector3>(world + "W?tag=_position");
             print(myPos);
-            transform.position = new Vector3(myPos.x, myPos.y, myPos.z);
+            transform.position = myPos;
         }
         else
         {

@@ -239,7 +239,7 @@ public class npcAI : MonoBehaviour {
 				}
 					if(YolaCikti2 ){
 						if(yukarblok.IsSolid()){
-							Debug.DrawLine((Vector3)rayPoint2,(Vector3)hitBlock3,Color.yellow,2);
+							Debug.DrawLine(rayPoint2,(Vector3)hitBlock3,Color.yellow,2);
 							transform.eulerAngles=new Vector3(0,transform.eulerAngles.y+90f,0);
 							}
 						}else{
@@ -293,7 +293,6 @@ public class npcAI : MonoBehaviour {
 				Vector3 fwd = player.transform.TransformDirection (Vector3.forward/5);
 				transform.position=transform.position+new Vector3(0f,0.3f,0f) + fwd;
 				}else{
-				Vector3 fwd = player.transform.TransformDirection (Vector3.forward);
 				transform.position=transform.position+new Vector3(0f,0.3f,0f);
 				AIState=7;
 				_kac=true;

@@ -96,7 +96,6 @@ public class okKontrol : MonoBehaviour {
 
     void okFirlat()
     {
-        Vector3 fwd = Camera.main.transform.TransformDirection(Vector3.forward);
         // The arrow copy takes the camera's rotation so its raycasts point where the player looks.
         okCopy = (GameObject)Instantiate(okObje, okPoint.transform.position, Camera.main.transform.rotation);
         okCopy.GetComponent<ok>().enabled = true;

@@ -28,7 +28,6 @@ public class rocketControl : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-        Map map = Map.instance;
         Vector3 fwd = transform.TransformDirection(Vector3.forward);
         Ray aRay = new Ray(transform.position, fwd);
 

@@ -25,13 +25,13 @@ public class silahlar : MonoBehaviour {
         {
             if (i == ID)
             {
-                weapons[i].gameObject.SetActive(true);
-                weapons2[i].gameObject.SetActive(true);
+                weapons[i].SetActive(true);
+                weapons2[i].SetActive(true);
             }
             else
             {
-                weapons[i].gameObject.SetActive(false);
-                weapons2[i].gameObject.SetActive(false);
+                weapons[i].SetActive(false);
+                weapons2[i].SetActive(false);
             }
             i++;
         }
