@@ -22,7 +22,7 @@ public class GorevSistemi : MonoBehaviour {
 		for(int i = 0; i<gorevler.Count;i++){
 			GameObject item =  Instantiate(gorevObj) as GameObject;
 			item.transform.parent = gorevParent.transform;
-			gorevObj.transform.localScale = new Vector3(1,1,1);
+			gorevObj.transform.localScale = Vector3.one;
 			item.GetComponent<GorevObje>().gorev = gorevler[i];
 			// GorevBitir waits for the last row because Denetle looks up rows by child index. With
 			// an empty list it never runs.
@@ -57,7 +57,7 @@ public class GorevSistemi : MonoBehaviour {
 				}
 
 				gorevParent.transform.GetChild(i).gameObject.SetActive(true);
-				gorevParent.transform.GetChild(i).transform.localScale = new Vector3(1,1,1);
+				gorevParent.transform.GetChild(i).transform.localScale = Vector3.one;
 				gorevParent.GetComponent<RectTransform>().sizeDelta = gorevParent.GetComponent<RectTransform>().sizeDelta + new Vector2(0,135);
 			}
 			else{

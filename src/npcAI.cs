@@ -106,7 +106,7 @@ public class npcAI : MonoBehaviour {
 					if(movementMotor.IsGrounded()){
 					transform.eulerAngles=new Vector3(0,transform.eulerAngles.y+0.1f,0);
 					anim.Play("Walk");
-					Vector3 directionVector = new Vector3 (0, 0, 1);
+					Vector3 directionVector = Vector3.forward;
 					directionVector = Vector3.ClampMagnitude (directionVector, 1);
 					movementMotor.inputMoveDirection = transform.TransformDirection(directionVector);
 					ZiplamaDenetle();
@@ -122,7 +122,7 @@ public class npcAI : MonoBehaviour {
 					movementMotor.inputJump=true;
 					transform.eulerAngles=new Vector3(0,transform.eulerAngles.y+1f,0);
 					anim.Play("Walk");
-					Vector3 directionVector = new Vector3 (0, 0, 1);
+					Vector3 directionVector = Vector3.forward;
 					directionVector = Vector3.ClampMagnitude (directionVector, 1);
 					movementMotor.inputMoveDirection = transform.TransformDirection(directionVector);
 					ZiplamaDenetle();
