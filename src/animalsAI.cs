@@ -89,10 +89,10 @@ public class animalsAI : MonoBehaviour {
 					directionVector = Vector3.ClampMagnitude (directionVector, 1);
 					movementMotor.inputMoveDirection = transform.TransformDirection(directionVector);
 					Vector3 fwd = transform.TransformDirection (Vector3.forward);
-					Ray ryy = new Ray(rayPoint.position,fwd);
+					Ray ray = new Ray(rayPoint.position,fwd);
 					Vector3i hitBlock,hitBlock2;
 					// Looks 0.5 units ahead in the block map for a block in the way.
-					bool YolaCikti = MapRayIntersection.Raycast(Map.instance,ryy,0.5f,out hitBlock,out hitBlock2);
+					bool YolaCikti = MapRayIntersection.Raycast(Map.instance,ray,0.5f,out hitBlock,out hitBlock2);
 					if(YolaCikti){
 						Block blok = Map.instance.GetBlock(hitBlock).block;
 						if(blok.IsSolid()){
@@ -125,9 +125,9 @@ public class animalsAI : MonoBehaviour {
 					directionVector = Vector3.ClampMagnitude (directionVector, 1);
 					movementMotor.inputMoveDirection = transform.TransformDirection(directionVector);
 					Vector3 fwd = transform.TransformDirection (Vector3.forward);
-					Ray ryy = new Ray(rayPoint.position,fwd);
+					Ray ray = new Ray(rayPoint.position,fwd);
 					Vector3i hitBlock,hitBlock2;
-					bool YolaCikti = MapRayIntersection.Raycast(Map.instance,ryy,0.5f,out hitBlock,out hitBlock2);
+					bool YolaCikti = MapRayIntersection.Raycast(Map.instance,ray,0.5f,out hitBlock,out hitBlock2);
 					if(YolaCikti){
 						Block blok = Map.instance.GetBlock(hitBlock).block;
 						if(blok.IsSolid()){
@@ -171,9 +171,9 @@ public class animalsAI : MonoBehaviour {
 				movementMotor.inputMoveDirection = transform.TransformDirection(directionVector);
 				
 				Vector3 fwd = transform.TransformDirection (Vector3.forward);
-				Ray ryy = new Ray(rayPoint.position,fwd);
+				Ray ray = new Ray(rayPoint.position,fwd);
 				Vector3i hitBlock,hitBlock2;
-				bool YolaCikti = MapRayIntersection.Raycast(Map.instance,ryy,0.5f,out hitBlock,out hitBlock2);
+				bool YolaCikti = MapRayIntersection.Raycast(Map.instance,ray,0.5f,out hitBlock,out hitBlock2);
 				if(YolaCikti){
 						
 						Block blok = Map.instance.GetBlock(hitBlock).block;
@@ -188,8 +188,8 @@ public class animalsAI : MonoBehaviour {
 					sesCal=true;
 					// With the path clear the animal turns toward the player's own heading, so it
 					// runs the way the player faces.
-					Quaternion direction3=Quaternion.Euler(oyuncu.transform.eulerAngles);
-					transform.rotation=Quaternion.Slerp(transform.rotation,direction3,Time.deltaTime*2);
+					Quaternion direction=Quaternion.Euler(oyuncu.transform.eulerAngles);
+					transform.rotation=Quaternion.Slerp(transform.rotation,direction,Time.deltaTime*2);
 				}
 			}
 		
@@ -204,9 +204,9 @@ public class animalsAI : MonoBehaviour {
 				directionVector = Vector3.ClampMagnitude (directionVector, 1);
 				movementMotor.inputMoveDirection = transform.TransformDirection(directionVector);
 				Vector3 fwd = transform.TransformDirection (Vector3.forward);
-				Ray ryy = new Ray(rayPoint.position,fwd);
+				Ray ray = new Ray(rayPoint.position,fwd);
 				Vector3i hitBlock,hitBlock2;
-				bool YolaCikti = MapRayIntersection.Raycast(Map.instance,ryy,0.5f,out hitBlock,out hitBlock2);
+				bool YolaCikti = MapRayIntersection.Raycast(Map.instance,ray,0.5f,out hitBlock,out hitBlock2);
 				if(YolaCikti){
 						Block blok = Map.instance.GetBlock(hitBlock).block;
 						if(blok.IsSolid()){
@@ -262,12 +262,12 @@ public class animalsAI : MonoBehaviour {
 		// Death triggers at 1 or less, not at 0.
 		if( _can <= 1) {
 		
-			GameObject temp = GameObject.FindGameObjectWithTag("eventManager");
-			if(temp){
+			GameObject eventManager = GameObject.FindGameObjectWithTag("eventManager");
+			if(eventManager){
 				if(AI == AILevel.yabani){
-					temp.BroadcastMessage("SendEvent","Wild Animal ",SendMessageOptions.DontRequireReceiver);
+					eventManager.BroadcastMessage("SendEvent","Wild Animal ",SendMessageOptions.DontRequireReceiver);
 				}else{
-					temp.BroadcastMessage("SendEvent","Animal ",SendMessageOptions.DontRequireReceiver);}
+					eventManager.BroadcastMessage("SendEvent","Animal ",SendMessageOptions.DontRequireReceiver);}
 			}
 			// Killing any animal finishes quest 3 if it is the active quest.
 			if(gs.suankigorev==3){

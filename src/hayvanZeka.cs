@@ -38,10 +38,10 @@ public class hayvanZeka : MonoBehaviour {
 		GUI.skin = mySkin;
 		if(canGoster){
 		// GUI space has its origin at the top left while screen points start at the bottom left,
-		// hence Screen.height - temp.y.
-		Vector2 temp = Camera.main.WorldToScreenPoint(labelTransform.position);
+		// hence Screen.height - screenPos.y.
+		Vector2 screenPos = Camera.main.WorldToScreenPoint(labelTransform.position);
    // The label always shows a maximum of 10, while zombiCan starts at 3.
-   GUI.Box(new Rect (temp.x,Screen.height - temp.y , 80, 30), zombiCan + "/" + 10);
+   GUI.Box(new Rect (screenPos.x,Screen.height - screenPos.y , 80, 30), zombiCan + "/" + 10);
   
   }
   }
@@ -91,9 +91,9 @@ Instantiate(Resources.Load("Et"),transform.position,Quaternion.identity);
 				}
 			anim.Play("yurume");
 			}
-		Vector3 temp = transform.TransformDirection(Vector3.forward);
+		Vector3 fwd = transform.TransformDirection(Vector3.forward);
 		RaycastHit hit;
-		if (Physics.Raycast (transform.position, temp, out hit, 0.8f)){
+		if (Physics.Raycast (transform.position, fwd, out hit, 0.8f)){
 			if (hit.collider.gameObject.name != "Target" && hit.collider.gameObject.tag != "agac"){
 					jump = true;
 				}

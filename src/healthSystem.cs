@@ -148,12 +148,12 @@ public class healthSystem : MonoBehaviour {
         }
         else if (!_isDeath && _can < 1)
         {
-            GameObject eventsTravel = GameObject.FindGameObjectWithTag("eventManager");
-            if (eventsTravel)
+            GameObject eventManager = GameObject.FindGameObjectWithTag("eventManager");
+            if (eventManager)
             {
                 // Reports the death to whatever listener sits under the eventManager object. If no
                 // such object is tagged, the report is skipped.
-                eventsTravel.BroadcastMessage("SendEvent", "Me", SendMessageOptions.DontRequireReceiver);
+                eventManager.BroadcastMessage("SendEvent", "Me", SendMessageOptions.DontRequireReceiver);
             }
             
             _deathPanel.GetComponent<EMOpenCloseMotion>().Open(true);
@@ -238,12 +238,12 @@ public class healthSystem : MonoBehaviour {
         }
         else
         {
-            GameObject letter = GameObject.FindGameObjectWithTag("pos");
-            if (letter)
+            GameObject startPoint = GameObject.FindGameObjectWithTag("pos");
+            if (startPoint)
             {
                 // Teleport the protagonist to the start position
-                transform.position = letter.transform.position;
-                transform.rotation = letter.transform.rotation;
+                transform.position = startPoint.transform.position;
+                transform.rotation = startPoint.transform.rotation;
             }
         }
     }

@@ -220,11 +220,11 @@ public class npcAI : MonoBehaviour {
 	Debug.Log("Ziplavoid");
 		Vector3 fwd = transform.TransformDirection (Vector3.forward);
 		Vector3 rayPoint2 = rayPoint.position +Vector3.up;
-		Ray ryy = new Ray(rayPoint.position,fwd);
-		Ray ryy2 = new Ray(rayPoint2,fwd);
+		Ray ray = new Ray(rayPoint.position,fwd);
+		Ray ray2 = new Ray(rayPoint2,fwd);
 		Vector3i hitBlock,hitBlock2,hitBlock3,hitBlock4;
-		bool YolaCikti = MapRayIntersection.Raycast(Map.instance,ryy,1f,out hitBlock,out hitBlock2);
-		bool YolaCikti2 = MapRayIntersection.Raycast(Map.instance,ryy2,1f,out hitBlock3,out hitBlock4);
+		bool YolaCikti = MapRayIntersection.Raycast(Map.instance,ray,1f,out hitBlock,out hitBlock2);
+		bool YolaCikti2 = MapRayIntersection.Raycast(Map.instance,ray2,1f,out hitBlock3,out hitBlock4);
 		if(YolaCikti){
 				
 				Block blok = Map.instance.GetBlock(hitBlock).block;
@@ -302,14 +302,14 @@ public class npcAI : MonoBehaviour {
 		// quest.
 		if(_can <= 1) {
 		
-			GameObject temp = GameObject.FindGameObjectWithTag("eventManager");
-			if(temp){
+			GameObject eventManager = GameObject.FindGameObjectWithTag("eventManager");
+			if(eventManager){
 				if(_isEnemy){
-					temp.BroadcastMessage("SendEvent","Enemy",SendMessageOptions.DontRequireReceiver);
+					eventManager.BroadcastMessage("SendEvent","Enemy",SendMessageOptions.DontRequireReceiver);
 					if(gs.suankigorev==6){
 						gs.GorevBitir();}
 					}
-				else	{temp.BroadcastMessage("SendEvent","NPC",SendMessageOptions.DontRequireReceiver);}
+				else	{eventManager.BroadcastMessage("SendEvent","NPC",SendMessageOptions.DontRequireReceiver);}
 			}
 			if(_et){
 			Instantiate(_et,transform.position,_et.rotation);
