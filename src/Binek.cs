@@ -107,10 +107,10 @@ public class Binek : MonoBehaviour {
         {
             this.angles.y = base.transform.localEulerAngles.y;
         }
-        Quaternion b = Quaternion.Euler(this.angles);
+        Quaternion targetRotation = Quaternion.Euler(this.angles);
         // At 60 fps the factor is about 0.42. At frame times of 0.04 s or more it reaches 1 and
         // snaps.
-        base.transform.localRotation = Quaternion.Slerp(base.transform.localRotation, b, 25f * Time.deltaTime);
+        base.transform.localRotation = Quaternion.Slerp(base.transform.localRotation, targetRotation, 25f * Time.deltaTime);
 
 
 	}

@@ -125,11 +125,11 @@ public class Builder : MonoBehaviour {
 			Vector3 _vector = ES2.Load<Vector3> (_world + "W?tag=_position");
 			transform.position = _vector;
 		} else {
-			GameObject _noPos = GameObject.FindGameObjectWithTag ("pos");
-			if (_noPos) {
+			GameObject startPoint = GameObject.FindGameObjectWithTag ("pos");
+			if (startPoint) {
 			
-				transform.position = _noPos.transform.position;
-				transform.rotation = _noPos.transform.rotation;
+				transform.position = startPoint.transform.position;
+				transform.rotation = startPoint.transform.rotation;
 			}
 		}
 	
@@ -208,17 +208,17 @@ public class Builder : MonoBehaviour {
 			// length.
 			_pushTime += Time.deltaTime;
 
-			var cursor = GetCursor (true);
-			// With nothing under the cursor, cursor.Value throws. The catch then keeps the power,
+			var pick = GetCursor (true);
+			// With nothing under the cursor, pick.Value throws. The catch then keeps the power,
 			// type, sound and drop id of the last block aimed at.
 			try {
 	
-				_power = map.GetBlock (cursor.Value).block._power;
-				kirilacak = map.GetBlock (cursor.Value).block._type;
+				_power = map.GetBlock (pick.Value).block._power;
+				kirilacak = map.GetBlock (pick.Value).block._type;
 				// kirmaAudioClip is indexed by block type, so it needs an entry for every type in
 				// use.
 				kirmaSes.GetComponent<AudioSource> ().clip = kirmaAudioClip [kirilacak];
-				_effectCube = map.GetBlock (cursor.Value).block.blockID;
+				_effectCube = map.GetBlock (pick.Value).block.blockID;
 			} 
 			catch (System.Exception) {
 			}
@@ -277,15 +277,15 @@ public class Builder : MonoBehaviour {
 				if (killTime >= _power) {
 					// cube broke
 					print ("remove");
-					var cursor = GetCursor (true);
-					if (cursor.HasValue) {
+					var pick = GetCursor (true);
+					if (pick.HasValue) {
 						
 						// Magma is never removed.
-						if (map.GetBlock (cursor.Value).block.name != "Magma") {
+						if (map.GetBlock (pick.Value).block.name != "Magma") {
 							// Read before clearing so the block's type and name survive for tasks
 							// and the drop.
-							var cube = map.GetBlock (cursor.Value);
-							MapBuilder.SetBlockAndRebuild (map, cursor.Value, new DataBlock ());
+							var cube = map.GetBlock (pick.Value);
+							MapBuilder.SetBlockAndRebuild (map, pick.Value, new DataBlock ());
 							Debug.Log ("Krilan nesne : " + cube.blockID);
 							// Task 1 ends on breaking a type 6 block, task 5 on a type 2 block.
 							if (cube.block._type == 6 && gs.suankigorev == 1) {
@@ -304,7 +304,7 @@ public class Builder : MonoBehaviour {
 								eff.GetComponent<PickUpItem> ().item.itemName = cube.block.name;
 								eff.GetComponent<PickUpItem> ().item.itemID = _effectCube;
 
-								eff.transform.position = new Vector3 (cursor.Value.x, cursor.Value.y+0.25f, cursor.Value.z);
+								eff.transform.position = new Vector3 (pick.Value.x, pick.Value.y+0.25f, pick.Value.z);
 								eff.BroadcastMessage ("ActiveEffect", kirilacak, SendMessageOptions.DontRequireReceiver);
 								Destroy (eff, 20);
 							}
