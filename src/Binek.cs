@@ -28,7 +28,7 @@ public class Binek : MonoBehaviour {
 
 	void Start() {
 		movementMotor = GetComponent<CharacterMotor>();
-        this.angles = base.transform.eulerAngles;
+        this.angles = transform.eulerAngles;
         this.anim = GetComponent<Animator>();
 	}
 
@@ -38,7 +38,7 @@ public class Binek : MonoBehaviour {
 
 			Vector3 CFInput = new Vector3(CF2Input.GetAxis("Horizontal"), 0f, CF2Input.GetAxis("Vertical"));
 
-			movementMotor.inputMoveDirection = base.transform.TransformDirection(CFInput);
+			movementMotor.inputMoveDirection = transform.TransformDirection(CFInput);
 			// The rider is put back on the seat point every frame, so it follows the mount's
 			// movement and turning.
 			karakter.transform.position = karaktersp.position;
@@ -101,16 +101,16 @@ public class Binek : MonoBehaviour {
 
         if (this.axis == Axis.Y)
         {
-            this.angles.x = base.transform.localEulerAngles.x;
+            this.angles.x = transform.localEulerAngles.x;
         }
         if (this.axis == Axis.X)
         {
-            this.angles.y = base.transform.localEulerAngles.y;
+            this.angles.y = transform.localEulerAngles.y;
         }
         Quaternion targetRotation = Quaternion.Euler(this.angles);
         // At 60 fps the factor is about 0.42. At frame times of 0.04 s or more it reaches 1 and
         // snaps.
-        base.transform.localRotation = Quaternion.Slerp(base.transform.localRotation, targetRotation, 25f * Time.deltaTime);
+        transform.localRotation = Quaternion.Slerp(transform.localRotation, targetRotation, 25f * Time.deltaTime);
 
 
 	}
