@@ -28,7 +28,8 @@ static class Program
         Host.touches = new[] { new Touch { position = centre } };
         Host.mousePosition = centre;
         Host.Step();
-        string ahead = Cell(builder.cursor.transform.position);
+        Vector3 aimed = builder.cursor.transform.position;
+        string ahead = Cell(aimed);
         for (int second = 1; second <= 4; second++)
         {
             Host.Run(1);
@@ -38,9 +39,8 @@ static class Program
                 player.GetComponent<healthSystem>()._can, player.GetComponent<AclikSistemi>()._aclik,
                 quests.suankigorev, quests.gorevler[quests.suankigorev].gorevismi);
         }
-        string[] c = ahead.Split(' ');
-        Console.WriteLine("first block aimed at: {0}, now: {1}; drops lying: {2}", ahead,
-            Cell(new Vector3(int.Parse(c[0]), int.Parse(c[1]), int.Parse(c[2]))), GameObject.FindGameObjectsWithTag("drop").Length);
+        Console.WriteLine("first block aimed at: {0}, now: {1}; drops lying: {2}", ahead, Cell(aimed),
+            GameObject.FindGameObjectsWithTag("drop").Length);
 
         // Then the stick pushed forward: the player walks over the drops, picking them up.
         Host.buttons.Remove("Fire1");
